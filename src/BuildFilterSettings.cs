@@ -1,0 +1,29 @@
+#pragma warning disable 649
+using System;
+using Valtanix.FilteredLogger;
+using Valtanix.FilteredLogger.Output;
+using Valtanix.Utility;
+
+namespace Valtanix.FilteredLoggerConfigurator {
+    [Serializable]
+    public class BuildFilterSettings {
+        public string outputType = typeof(UnityOutput).FullName;
+        /// <summary>
+        /// Every bit except the sign bit is set, so all severities pass until narrowed; unchecked
+        /// lets the constant convert without a compile error.
+        /// </summary>
+        public Severity typeFilter = unchecked((Severity) 0x7fffffff);
+        public bool autogenerateCategories = true;
+
+        public Type OutputProviderType {
+            // Resolves through former names as well, so a stored name left from a renamed type
+            // still maps to a type.
+            get => ReflectionUtility.GetTypeIncludingFormerNames ( outputType );
+            set => outputType = value.FullName;
+        }
+
+        public Severity TypeFilter => typeFilter;
+
+        public bool AutogenerateCategories => autogenerateCategories;
+    }
+}
