@@ -23,7 +23,6 @@ namespace Valtanix.FilteredLoggerConfigurator {
             }
             else {
                 config = Core.Config.GetDeserializedPropertyTree <LoggerOutputConfig> ( Valtanix.FilteredLoggerConfigurator.LoggerOutputConfig.ConfigKey );
-                config.UpdatedExternally += OnConfigUpdatedExternally;
                 InitializeConfig ();
                 callback?.Invoke ( true );
             }
@@ -53,8 +52,6 @@ namespace Valtanix.FilteredLoggerConfigurator {
                 Log.RemoveConfig ( config );
             }
 
-            // Resubscription is not repeated here, so later external updates only reach handlers
-            // on the newly fetched instance if it raises them the same way.
             config = Core.Config.GetDeserializedPropertyTree <LoggerOutputConfig> ( Valtanix.FilteredLoggerConfigurator.LoggerOutputConfig.ConfigKey );
             InitializeConfig ();
         }
@@ -64,6 +61,7 @@ namespace Valtanix.FilteredLoggerConfigurator {
             // mode while registering it.
             Log.AutogenerateCategories = config.CurrentBuildFilterSettings.autogenerateCategories;
             Log.AddConfig ( config );
+            config.UpdatedExternally += OnConfigUpdatedExternally;
         }
     }
 }

@@ -43,4 +43,16 @@ public class LoggerConfiguratorServiceTests {
         Assert.Empty ( Log.Configs );
         Assert.True ( Log.AutogenerateCategories );
     }
+
+    [Fact]
+    public void EachExternalUpdateReachesLogger () {
+        var service = Start ( false, "{}" );
+        Valtanix.Core.Config.SetPropertyTree ( LoggerOutputConfig.ConfigKey, "{ 'customCategories': [ { 'name': 'A' } ] }" );
+        Valtanix.Core.Config.SetPropertyTree ( LoggerOutputConfig.ConfigKey, "{ 'customCategories': [ { 'name': 'B' } ] }" );
+
+        var config = Assert.Single ( Log.Configs );
+        Assert.Same ( service.LoggerOutputConfig, config );
+        Assert.Equal ( "B", Assert.Single ( config.Categories ).name );
+        service.Stop ( null );
+    }
 }
