@@ -8,7 +8,7 @@ using Xunit;
 [assembly: CollectionBehavior ( DisableTestParallelization = true )]
 
 public class LoggerOutputConfigTests {
-    internal static LoggerOutputConfig Load ( string json ) {
+    private static LoggerOutputConfig Load ( string json ) {
         Valtanix.Core.Config.SetPropertyTree ( LoggerOutputConfig.ConfigKey, json );
         return Valtanix.Core.Config.GetDeserializedPropertyTree <LoggerOutputConfig> ( LoggerOutputConfig.ConfigKey );
     }
