@@ -9,10 +9,9 @@ namespace Valtanix.FilteredLoggerConfigurator {
     public class BuildFilterSettings {
         public string outputType = typeof(UnityOutput).FullName;
         /// <summary>
-        /// Every bit except the sign bit is set, so all severities pass until narrowed; unchecked
-        /// lets the constant convert without a compile error.
+        /// Every bit except the sign bit is set, so all severities pass until narrowed.
         /// </summary>
-        public Severity typeFilter = unchecked((Severity) 0x7fffffff);
+        public Severity typeFilter = (Severity) int.MaxValue;
         public bool autogenerateCategories = true;
 
         public Type OutputProviderType {
